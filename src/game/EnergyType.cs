@@ -1,0 +1,8 @@
+namespace game
+{
+    public enum EnergyType
+    {
+        Water,
+        Fire
+    }
+}
