@@ -43,8 +43,7 @@ public class GameInput : MonoBehaviour
         escapeKeyDown = false;
         playKeyDown = false;
 
-        // PollKeyboard is not called, so only touch input sets these flags and playKeyDown always
-        // stays false.
+        PollKeyboard();
         PollTouchInput();
     }
 
