@@ -17,6 +17,10 @@ public class AdManager : MonoBehaviour
   /// </summary>
   public void ShowBanner()
   {
+  #if UNITY_ANDROID
+    if (m_adMobBanner != null)
+      m_adMobBanner.ShowBanner();
+  #endif
   }
 
 
@@ -25,6 +29,10 @@ public class AdManager : MonoBehaviour
   /// </summary>
   public void HideBanner()
   {
+  #if UNITY_ANDROID
+    if (m_adMobBanner != null)
+      m_adMobBanner.HideBanner();
+  #endif
   }
 
 
@@ -33,6 +41,10 @@ public class AdManager : MonoBehaviour
   /// </summary>
   public void RefreshBanner()
   {
+  #if UNITY_ANDROID
+    if (m_adMobBanner != null)
+      m_adMobBanner.RefreshBanner();
+  #endif
   }
 
 
@@ -41,6 +53,10 @@ public class AdManager : MonoBehaviour
   /// </summary>
   public void LoadInterstitial()
   {
+  #if UNITY_ANDROID
+    if (m_adMobInterstital != null)
+      m_adMobInterstital.LoadInterstitial();
+  #endif
   }
 
 
@@ -49,15 +65,26 @@ public class AdManager : MonoBehaviour
   /// </summary>
   public void ShowInterstitial()
   {
+  #if UNITY_ANDROID
+    if (m_adMobInterstital != null)
+      m_adMobInterstital.ShowInterstitial();
+  #endif
   }
 
 
   void Start()
   {
+  #if UNITY_ANDROID
+    AdMobAndroid.tagForChildDirectedTreatment(m_adMobChildDirectedTreatment);
+  #endif
   }
 
 
   void OnDestroy()
   {
+  #if UNITY_ANDROID
+    if (m_adMobBanner != null)
+      m_adMobBanner.DestroyBanner();
+  #endif
   }
 }
