@@ -88,6 +88,16 @@ public class AdMobInterstitial : MonoBehaviour
     AdMobAndroidManager.interstitialPresentingScreenEvent += HandleInterstitialPresentingScreenEvent;
     AdMobAndroidManager.interstitialReceivedAdEvent += HandleInterstitialReceivedAdEvent;
   }
+
+
+  void OnDestroy()
+  {
+    AdMobAndroidManager.interstitialDismissingScreenEvent -= HandleInterstitialDismissingScreenEvent;
+    AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= HandleInterstitialFailedToReceiveAdEvent;
+    AdMobAndroidManager.interstitialLeavingApplicationEvent -= HandleInterstitialLeavingApplicationEvent;
+    AdMobAndroidManager.interstitialPresentingScreenEvent -= HandleInterstitialPresentingScreenEvent;
+    AdMobAndroidManager.interstitialReceivedAdEvent -= HandleInterstitialReceivedAdEvent;
+  }
   #elif UNITY_IPHONE
   #else
   #endif
