@@ -59,6 +59,7 @@ namespace game
 
     public void LogStatus()
     {
+      Log.Info("Achievement {0}: {1}/{2}", name, progress, target);
     }
   }
 
@@ -70,15 +71,15 @@ namespace game
   public class AchievementCollection
   {
     /// <summary>
-    /// Indexed by (int)AchievementName; the constructor fills ten slots, 0 through 9, and names
-    /// each one by its own index.
+    /// Indexed by (int)AchievementName; the constructor fills one slot for each AchievementName,
+    /// and names each one by its own index.
     /// </summary>
     public Achievement[] m_achievements;
 
 
     public AchievementCollection()
     {
-      m_achievements = new Achievement[10];
+      m_achievements = new Achievement[Enum.GetValues(typeof(AchievementName)).Length];
 
       for (int i = 0; i < m_achievements.Length; ++i)
       {
@@ -125,6 +126,9 @@ namespace game
       //AchievementName.SpotAllMoonPhases
       m_achievements[(int)AchievementName.SpotAllMoonPhases].id = "ACHIEVEMENT_ID_SPOT_ALL_MOON_PHASES";
       m_achievements[(int)AchievementName.SpotAllMoonPhases].target = 3;   // 0x01 (new moon) + 0x02 (full moon) = 0x03
+
+      //AchievementName.MoonshineBubbles
+      m_achievements[(int)AchievementName.MoonshineBubbles].id = "ACHIEVEMENT_ID_MOONSHINE_BUBBLES";
     }
 
     //////////////////////////////////
