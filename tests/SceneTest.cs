@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,19 @@ public abstract class SceneTest
     Application.Quit();
     Host.Clear();
     Application.RegisterLogCallbackThreaded((message, stackTrace, type) => m_log.Add(type + ": " + message));
+  }
+
+  /// <summary>
+  /// A new object holding the given components, then T.
+  /// </summary>
+  protected static T New<T>(params Type[] components) where T : Component
+  {
+    return new GameObject(typeof(T).Name, components).AddComponent<T>();
+  }
+
+  protected static bool Playing(Component component, string state)
+  {
+    return component.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
   }
 
   protected static void Frames(int count, float deltaTime = 0.1f)
