@@ -36,22 +36,22 @@ namespace UnityEngine
     public static Object Instantiate(Object original)
     {
       Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-      GameObject.s_m_deferWake++;
-      GameObject copy = GameObject.CopyTree((GameObject)original, copies);
-      foreach (KeyValuePair<Object, Object> pair in copies)
+      Host.Build(() =>
       {
-        foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        GameObject.CopyTree((GameObject)original, copies);
+        foreach (KeyValuePair<Object, Object> pair in copies)
         {
-          object value = field.GetValue(pair.Key);
-          Object copied;
-          if (value is Object reference && copies.TryGetValue(reference, out copied))
-            value = copied;
-          field.SetValue(pair.Value, value);
+          foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+          {
+            object value = field.GetValue(pair.Key);
+            Object copied;
+            if (value is Object reference && copies.TryGetValue(reference, out copied))
+              value = copied;
+            field.SetValue(pair.Value, value);
+          }
         }
-      }
-      GameObject.s_m_deferWake--;
-      GameObject.WakeAll();
-      return copy;
+      });
+      return copies[original];
     }
 
     /// <summary>
