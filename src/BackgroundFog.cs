@@ -92,7 +92,7 @@ public class BackgroundFog : MonoBehaviour
     
     if (m_fadeColor == true)
     {
-      m_startAlpha = 1.0f * factor;
+      m_startAlpha = 1.0f - factor;
       m_targetAlpha = 1.0f;
     }
   }

@@ -73,6 +73,7 @@ public class ScreenTests : SceneTest
     Host.Frame(0.25f);
     Assert.True(fog.isFadingIn);
     Assert.Equal(1.725f, fog.transform.position.y, 5);
+    Assert.Equal(0.75f, sprite.color.a, 5);
     Host.Frame(0.25f);
     Assert.Equal((2.3f, 1f, false), (fog.transform.position.y, sprite.color.a, fog.isFadingIn));
 
