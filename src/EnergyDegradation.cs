@@ -237,6 +237,7 @@ public class EnergyDegradation : MonoBehaviour
             }
             else if (ratio < m_orbUpperRatio)
             {
+                DisableElements();
                 m_rightElements[0].image.enabled = this.enabled;
                 m_leftElements[0].image.enabled = this.enabled;
             }

@@ -126,6 +126,10 @@ public class EnergyTests : SceneTest
     Assert.Equal(new[] { true, true, true, true }, Shown());
     Assert.True(Playing(right[1], "DegradationWater_Orb") && Playing(left[1], "DegradationWater_Orb"));
 
+    m_manager.IncreaseEnergy(EnergyType.Water, 5f, 0);
+    Host.Frame(0.1f);
+    Assert.Equal(new[] { true, false, true, false }, Shown());
+
     m_manager.IncreaseEnergy(EnergyType.Water, 50f, 0);
     Host.Frame(0.1f);
     Assert.Equal(new[] { false, false, false, false }, Shown());
