@@ -261,7 +261,7 @@ public class BarrierSpawner : MonoBehaviour
     int barrierCount = barriers.Length;
     for (int barrierIndex = 0; barrierIndex < barrierCount; ++barrierIndex)
     {
-      if (barriers[barrierIndex].enabled == true)
+      if (barriers[barrierIndex].enabled == true && barriers[barrierIndex].prefab != null)
         m_barriers.Add(barriers[barrierIndex]);
     }
   }

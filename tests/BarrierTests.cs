@@ -30,7 +30,7 @@ public class BarrierTests : SceneTest
       spawner.m_topOffset = -1f;
       spawner.m_bottomOffset = 1f;
       spawner.m_topBarriers = new[] { Info(1f) };
-      spawner.m_centerBarriers = new[] { Info(2f), Info(9f, false) };
+      spawner.m_centerBarriers = new[] { Info(2f), Info(9f, false), new BarrierSpawner.BarrierInfo { enabled = true } };
       spawner.m_bottomBarriers = new[] { Info(3f) };
     });
     Func<Barrier[]> barriersOut = () => Array.FindAll(spawner.GetComponentsInChildren<Barrier>(), barrier => barrier.gameObject.activeSelf);
