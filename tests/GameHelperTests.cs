@@ -41,5 +41,7 @@ public class GameHelperTests : SceneTest
     Assert.Equal(new[] { new[] { "a", "b" } }, table);
     GameHelper.ReadCsv("\"a\"", out table, ';', '\0');
     Assert.Equal(new[] { new[] { "\"a\"" } }, table);
+    GameHelper.ReadCsv("\";x", out table);
+    Assert.Equal(new[] { new[] { "\"", "x" } }, table);
   }
 }

@@ -84,8 +84,8 @@ namespace game
                     s = s.Trim();
                     
                     // Passing '\0' turns off quote removal; only one outer pair is stripped, and a
-                    // field that is a single quote character also matches.
-                    if (textDelimiter != '\0' && s.StartsWith(sd) && s.EndsWith(sd))
+                    // field that is a single quote character is kept as it is.
+                    if (textDelimiter != '\0' && s.Length > 1 && s.StartsWith(sd) && s.EndsWith(sd))
                     {
                         s = s.Substring(1, s.Length - 2);
                     }
