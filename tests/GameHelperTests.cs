@@ -16,14 +16,14 @@ public class GameHelperTests : SceneTest
   }
 
   [Fact]
-  public void PointsConvertFromWorldToTopLeftScreenAndFromScreenToTheWorldPlane()
+  public void PointsConvertFromWorldToTopLeftScreenAndBackToTheWorldPlane()
   {
     Camera camera = New<Camera>();
     camera.transform.position = new Vector3(0f, 0f, -10f);
     Vector2 screen = GameHelper.ConvertWorldToScreenPoint(new Vector3(1f, 2f, 0f), camera);
     Assert.Equal((1068f, 324f), (screen.x, screen.y));
 
-    Vector3 world = GameHelper.ConvertScreenToWorldPoint(new Vector2(1068f, 756f), camera);
+    Vector3 world = GameHelper.ConvertScreenToWorldPoint(screen, camera);
     Assert.Equal(1f, world.x, 4);
     Assert.Equal(2f, world.y, 4);
     Assert.Equal(0f, world.z, 4);

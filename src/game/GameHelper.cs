@@ -47,6 +47,8 @@ namespace game
         public static Vector3 ConvertScreenToWorldPoint(Vector2 screenPoint, Camera camera)
         {
             Vector3 pos = screenPoint;
+            // Undoes the top-left flip of the method above.
+            pos.y = Screen.height - pos.y;
             // Uses the camera's distance from z = 0 as depth, so the point lands on the z = 0
             // plane for a camera on the z axis.
             pos.z = Mathf.Abs(camera.transform.position.z);
