@@ -33,8 +33,7 @@ public class GameInput : MonoBehaviour
 
     private void Awake()
     {
-        TouchInput touchInput = GetComponent<TouchInput>();
-        this.touchInput = touchInput;
+        touchInput = GetComponent<TouchInput>();
     }
 
     private void Update()
