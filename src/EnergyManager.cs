@@ -124,7 +124,7 @@ public class EnergyManager : MonoBehaviour
     {
         if (chainCount > 0)
         {
-            float value = (float)chainCount / (float)m_maxDegradationChain;
+            float value = (float)chainCount / m_maxDegradationChain;
             return m_energyDegradation.Evaluate(Mathf.Clamp01(value));
         }
 

@@ -31,7 +31,7 @@ namespace game
     /// </summary>
     public float ratio
     {
-      get { return (float)progress / (float)target; }
+      get { return (float)progress / target; }
     }
 
     //////////////////////////////////
