@@ -44,9 +44,9 @@ public class Barrier : MonoBehaviour
     // the shared scroll speed.
     if (m_parallaxMeta)
     {
-      Vector3 localPosition = m_transform.position;
-      localPosition.x -= m_parallaxMeta.scrollSpeed * Time.deltaTime;
-      m_transform.position = localPosition;
+      Vector3 position = m_transform.position;
+      position.x -= m_parallaxMeta.scrollSpeed * Time.deltaTime;
+      m_transform.position = position;
     }
   }
 }
