@@ -147,13 +147,13 @@ namespace game
       GameManager.playServices.UpdateAchievement(achievement.id, 1);
     }
 
-    public void SetCount(AchievementName id, int count)
+    public void SetCount(AchievementName name, int count)
     {
       //check if we are logged in
       if (!GameManager.playServices.isAuthenticated)
         return;
 
-      Achievement achievement = m_achievements[(int)id];
+      Achievement achievement = m_achievements[(int)name];
       // The service receives the increase rather than the absolute count; once the target is met,
       // the achievement is unlocked instead.
       int delta = achievement.SetProgress(count);
