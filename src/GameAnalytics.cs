@@ -281,20 +281,20 @@ public class GameAnalytics : MonoBehaviour
 
         if (metrics != null)
         {
-            EventHitBuilder view = new EventHitBuilder();
+            EventHitBuilder eventHit = new EventHitBuilder();
 
-            view.SetEventCategory(catName);
-            view.SetEventAction(actName);
-            view.SetEventLabel(lblName);
+            eventHit.SetEventCategory(catName);
+            eventHit.SetEventAction(actName);
+            eventHit.SetEventLabel(lblName);
             // The event value is always 0; data is carried in the custom metrics.
-            view.SetEventValue(0);
+            eventHit.SetEventValue(0);
 
             foreach (var entry in metrics)
             {
-                view.SetCustomMetric((int)entry.Key, entry.Value);
+                eventHit.SetCustomMetric((int)entry.Key, entry.Value);
             }
 
-            m_googleAnalytics.LogEvent(view);
+            m_googleAnalytics.LogEvent(eventHit);
         }
         else
         {
