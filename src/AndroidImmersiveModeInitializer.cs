@@ -24,7 +24,7 @@ public class AndroidImmersiveModeInitializer : MonoBehaviour
     // Reads back whether the current activity was actually registered, so the log shows the real
     // state.
     m_isImmersive = AndroidImmersiveMode.ContainsCurrentActivity();
-    Log.Info(string.Format("Android Immersive Mode: {0}", m_isImmersive));
+    Log.Info("Android Immersive Mode: {0}", m_isImmersive);
   }
 
   void OnDestroy()
